@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Calculator
+{
+    public partial class App : Application
+    {
+    }
+}
