@@ -47,7 +47,7 @@ namespace Calculator
             if (list.Count == 1)
             {
                 SelectedDeviceWindow w = new SelectedDeviceWindow() { Owner = Application.Current.MainWindow, device = list[0].name };
-                if (w.ShowDialog() != true)
+                if (w.ShowDialog() == false)
                 {
                     return;
                 }
@@ -63,7 +63,7 @@ namespace Calculator
                     third = list.Count > 2 ? list[2].name : null,
                     fourth = list.Count > 3 ? list[3].name : null
                 };
-                if (w.ShowDialog() != true)
+                if (w.ShowDialog() == false)
                 {
                     return;
                 }
