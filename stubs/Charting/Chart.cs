@@ -1,12 +1,10 @@
 // Stand-in for the WPF Toolkit charting (System.Windows.Controls.DataVisualization.Toolkit), which no
 // package registry serves here. Only what Calculator calls: a Chart drawing its ColumnSeries as plain bars,
 // with no axes, legend or styles.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows;
 using System.Windows.Media;
 
 namespace System.Windows.Controls.DataVisualization.Charting
@@ -21,7 +19,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
         internal List<double> Values()
         {
             List<double> values = new List<double>();
-            foreach (object item in ItemsSource ?? new object[0])
+            foreach (object item in ItemsSource)
             {
                 values.Add(Convert.ToDouble(item.GetType().GetProperty(DependentValuePath).GetValue(item, null)));
             }
@@ -31,7 +29,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
 
     public class Chart : FrameworkElement
     {
-        private static readonly Brush[] brushes = { Brushes.SteelBlue, Brushes.OrangeRed, Brushes.SeaGreen, Brushes.Goldenrod };
+        private static readonly Brush[] brushes = { Brushes.SteelBlue, Brushes.OrangeRed };
 
         public Chart()
         {
@@ -55,7 +53,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
             {
                 for (int i = 0; i < series[s].Count; i++)
                 {
-                    double height = Math.Max(0, series[s][i]) / max * ActualHeight;
+                    double height = series[s][i] / max * ActualHeight;
                     double x = i * groupWidth + groupWidth * 0.1 + s * barWidth;
                     dc.DrawRectangle(brushes[s % brushes.Length], null, new Rect(x, ActualHeight - height, barWidth, height));
                 }

@@ -49,12 +49,12 @@ namespace FastReport
             Parameter p = parameters.Find(x => x.Name == name);
             if (p == null)
             {
-                parameters.Add(p = new Parameter(name));
+                parameters.Add(p = new Parameter() { Name = name });
             }
             p.Value = value;
         }
 
-        private string Prepare()
+        public void Show()
         {
             StringBuilder sb = new StringBuilder();
             foreach (string text in texts)
@@ -65,12 +65,7 @@ namespace FastReport
                     return p == null ? m.Value : Convert.ToString(p.Value);
                 }));
             }
-            return sb.ToString();
-        }
-
-        public void Show()
-        {
-            MessageBox.Show(Prepare(), Res.PreviewCaption);
+            MessageBox.Show(sb.ToString(), Res.PreviewCaption);
         }
     }
 }
@@ -79,11 +74,6 @@ namespace FastReport.Data
 {
     public class Parameter
     {
-        public Parameter(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; set; }
         public object Value { get; set; }
     }
