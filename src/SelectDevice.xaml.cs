@@ -74,6 +74,8 @@ namespace Calculator
             else
             {
                 rbSecond.Visibility = Visibility.Hidden;
+                rbThird.Visibility = Visibility.Hidden;
+                rbFourth.Visibility = Visibility.Hidden;
             }
         }
     }

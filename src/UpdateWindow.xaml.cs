@@ -118,10 +118,12 @@ namespace Calculator
             string errorMessage = "";
             try
             {
-                WebClient client = new WebClient();
-                client.Headers.Add("Accept: application/zip");
-                client.Headers.Add("User-Agent: Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                client.DownloadFile(src, dst); 
+                using (WebClient client = new WebClient())
+                {
+                    client.Headers.Add("Accept: application/zip");
+                    client.Headers.Add("User-Agent: Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
+                    client.DownloadFile(src, dst); 
+                }
             }
             catch (Exception e)
             {
