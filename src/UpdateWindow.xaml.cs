@@ -30,7 +30,7 @@ namespace Calculator
             IntPtr systemMenuHandle = GetSystemMenu(helper.Handle, false);
             EnableMenuItem(systemMenuHandle, SC_CLOSE, MF_GRAYED);
 
-            workerThread = new Thread(new ThreadStart(DoWork));
+            workerThread = new Thread(DoWork);
             workerThread.Start();
         }
 
@@ -45,28 +45,26 @@ namespace Calculator
             {
                 if (string.IsNullOrEmpty(result) == true)
                 {
-                    XmlDocument o = new XmlDocument();
-                    XmlDocument n = new XmlDocument();
-                    o.Load(oldFilePath);
-                    n.Load(newFilePath);
+                    XmlDocument oldDocument = new XmlDocument();
+                    XmlDocument newDocument = new XmlDocument();
+                    oldDocument.Load(oldFilePath);
+                    newDocument.Load(newFilePath);
 
-                    XmlElement a = (XmlElement)o.SelectSingleNode("//root[@date]");
-                    XmlElement b = (XmlElement)n.SelectSingleNode("//root[@date]");
-                    if (a != null && b != null)
+                    XmlElement oldRoot = (XmlElement)oldDocument.SelectSingleNode("//root[@date]");
+                    XmlElement newRoot = (XmlElement)newDocument.SelectSingleNode("//root[@date]");
+                    if (oldRoot != null && newRoot != null)
                     {
-                        string old_date = a.GetAttribute("date");
-                        string new_date = b.GetAttribute("date");
-                        DateTime oldDt = DateTime.ParseExact(old_date, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
-                        DateTime newDt = DateTime.ParseExact(new_date, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
-                        if (newDt > oldDt)
+                        DateTime oldDate = DateTime.ParseExact(oldRoot.GetAttribute("date"), "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                        DateTime newDate = DateTime.ParseExact(newRoot.GetAttribute("date"), "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                        if (newDate > oldDate)
                         {
-                            Application.Current.Dispatcher.Invoke((Action)(() =>
+                            Application.Current.Dispatcher.Invoke(() =>
                                 {
                                    if (MessageBox.Show("Выполнить обновление данных?", "Есть обновление", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                                    {
                                        File.Copy(newFilePath, oldFilePath, true);
                                    }
-                                }));
+                                });
                         }
                     }
                 }
@@ -74,10 +72,10 @@ namespace Calculator
             catch (Exception)
             {
             }
-            Application.Current.Dispatcher.Invoke((Action)(() =>
+            Application.Current.Dispatcher.Invoke(() =>
                 {
                     Close();
-                }));
+                });
         }
         public UpdateWindow()
         {
