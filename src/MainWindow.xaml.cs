@@ -21,10 +21,8 @@ namespace Calculator
 
         private void mainFrame_Navigated(object sender, NavigationEventArgs e)
         {
-            object content = mainFrame.NavigationService.Content;
-            if (content is PeriodsPage)
+            if (mainFrame.NavigationService.Content is PeriodsPage periods)
             {
-                PeriodsPage periods = content as PeriodsPage;
                 if (Main.avgPowerHourChanged == true)
                 {
                     Main.avgPowerHourChanged = false;
