@@ -8,9 +8,9 @@ namespace Calculator
     {
         public string text;
 
-        public static void ShowError(string t)
+        public static void ShowError(string message)
         {
-            ErrorWindow w = new ErrorWindow() { Owner = Application.Current.MainWindow, text = t};
+            ErrorWindow w = new ErrorWindow() { Owner = Application.Current.MainWindow, text = message};
             w.ShowDialog();
         }
 
